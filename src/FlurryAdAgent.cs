@@ -304,6 +304,7 @@ public class FlurryAdAgent : MonoBehaviour
 
     private void Awake()
     {
+        RetainGameObject(ref _instanceFound, gameObject, "FlurryAdAgent");
     }
     
     /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using IFlurryAdNativeHelper = IFlurryAdNativeHelper;
 using GameObject = UnityEngine.GameObject;
 
 /// <summary>
