@@ -305,6 +305,10 @@ public class FlurryAdAgent : MonoBehaviour
     private void Awake()
     {
         RetainGameObject(ref _instanceFound, gameObject, "FlurryAdAgent");
+        if(Application.platform == RuntimePlatform.Android)
+        {
+            FlurryAdAndroid.Instance().SetNativeHelper(new FlurryAdNativeHelper());
+        }
     }
     
     /// <summary>
@@ -492,6 +496,18 @@ public class FlurryAdAgent : MonoBehaviour
     
     private void LoadBannerAd(params string[] parms)
     {
+        // (type, layout, hide) as strings, as Start and OnLevelWasLoaded send them.
+        int adType = int.Parse(parms[0]);
+        int layout = int.Parse(parms[1]);
+        bool hide = bool.Parse(parms[2]);
+        if(Application.platform == RuntimePlatform.Android)
+        {
+            FlurryAdAndroid.Instance().LoadBannerAd(adType, layout, hide);
+        }
+        else if(Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            FlurryAdIOS.Instance().LoadBannerAd(adType, layout, hide);
+        }
     }
     
 	private void HideBannerAd()
@@ -508,18 +524,51 @@ public class FlurryAdAgent : MonoBehaviour
     
     private void ShowBannerAd()
     {
+        if(Application.platform == RuntimePlatform.Android)
+        {
+            FlurryAdAndroid.Instance().ShowBannerAd();
+        }
+        else if(Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            FlurryAdIOS.Instance().ShowBannerAd();
+        }
     }
     
     private void DestroyBannerAd()
     {
+        if(Application.platform == RuntimePlatform.Android)
+        {
+            FlurryAdAndroid.Instance().DestroyBannerAd();
+        }
+        else if(Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            FlurryAdIOS.Instance().DestroyBannerAd();
+        }
     }
     
     private void LoadInterstitialAd(params string[] parms)
     {
+        bool hide = bool.Parse(parms[0]);
+        if(Application.platform == RuntimePlatform.Android)
+        {
+            FlurryAdAndroid.Instance().LoadInterstitialAd(hide);
+        }
+        else if(Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            FlurryAdIOS.Instance().LoadInterstitialAd(hide);
+        }
     }
     
     private void ShowInterstitialAd()
     {
+        if(Application.platform == RuntimePlatform.Android)
+        {
+            FlurryAdAndroid.Instance().ShowInterstitialAd();
+        }
+        else if(Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            FlurryAdIOS.Instance().ShowInterstitialAd();
+        }
     }
     
     /// <summary>
@@ -533,6 +582,11 @@ public class FlurryAdAgent : MonoBehaviour
     
     private void ShowBannerAdBack()
     {
+        if(_needToShowBack)
+        {
+            _needToShowBack = false;
+            ShowBannerAd();
+        }
     }
     
     // Utilities / mothods

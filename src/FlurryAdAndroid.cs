@@ -92,6 +92,9 @@ public class FlurryAdAndroid
 	// Public methods
 	public void SetNativeHelper(IFlurryAdNativeHelper helper)
 	{
+		_nativeHelper = helper;
+		_nativeHelper.CreateInstance(RM_CLASS, RM_INSTANCE);
+		GrabConfigFromAgent();
 	}
 	
 	public void Init(string apiKey, string adSpaceTopBanner, string adSpaceBottomBanner, string adSpaceFullScreen)
@@ -117,10 +120,18 @@ public class FlurryAdAndroid
 	
 	public void LoadBannerAd(int adType, int layout, bool hide=false)
 	{
+		if(Application.platform == RuntimePlatform.Android && _nativeHelper != null)
+		{
+			_nativeHelper.Call(RM_LOAD_BANNER_AD, adType, layout, hide);
+		}
 	}
 	
 	public void ShowBannerAd()
 	{
+		if(Application.platform == RuntimePlatform.Android && _nativeHelper != null)
+		{
+			_nativeHelper.Call(RM_SHOW_BANNER_AD);
+		}
 	}
 	
 	public void HideBannerAd()
@@ -133,27 +144,57 @@ public class FlurryAdAndroid
 	
 	public void DestroyBannerAd()
 	{
+		if(Application.platform == RuntimePlatform.Android && _nativeHelper != null)
+		{
+			_nativeHelper.Call(RM_DESTROY_BANNER_AD);
+		}
 	}
 	
 	public void LoadInterstitialAd(bool hide=false)
 	{
+		if(Application.platform == RuntimePlatform.Android && _nativeHelper != null)
+		{
+			_nativeHelper.Call(RM_LOAD_INTERSTITIAL_AD, hide);
+		}
 	}
 	
 	public void ShowInterstitialAd()
 	{
+		if(Application.platform == RuntimePlatform.Android && _nativeHelper != null)
+		{
+			_nativeHelper.Call(RM_SHOW_INTERSTITIAL_AD);
+		}
 	}
 	
 	public void DisableAd()
 	{
+		if(Application.platform == RuntimePlatform.Android && _nativeHelper != null)
+		{
+			// Disabling ads also destroys the current banner first.
+			_nativeHelper.Call(RM_DESTROY_BANNER_AD);
+			_nativeHelper.Call(RM_DISABLE_AD);
+		}
 	}
 	
 	public void EnableAd()
 	{
+		if(Application.platform == RuntimePlatform.Android && _nativeHelper != null)
+		{
+			_nativeHelper.Call(RM_ENABLE_AD);
+		}
 	}
 	
 	public bool IsAdEnabled()
 	{
-		return false;
+		// Reports true where the native call is unavailable.
+		bool ret = true;
+		
+		if(Application.platform == RuntimePlatform.Android && _nativeHelper != null)
+		{
+			ret = _nativeHelper.Call<bool>(RM_IS_AD_ENABLED);
+		}
+		
+		return ret;
 	}
 	
 	public void onFocusGot()
