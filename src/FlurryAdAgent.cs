@@ -444,54 +444,107 @@ public class FlurryAdAgent : MonoBehaviour
     
     private void FlurryAdAgent_OnReceiveAd_Handler()
     {
+        if(OnReceiveAd_Handler != null)
+        {
+            OnReceiveAd_Handler();
+        }
     }
     
     private void FlurryAdAgent_OnFailedToReceiveAd_Handler(string err)
     {
+        if(OnFailedToReceiveAd_Handler != null)
+        {
+            OnFailedToReceiveAd_Handler(err);
+        }
     }
     
     private void FlurryAdAgent_OnPresentScreen_Handler()
     {
+        if(OnPresentScreen_Handler != null)
+        {
+            OnPresentScreen_Handler();
+        }
     }
     
     private void FlurryAdAgent_OnDismissScreen_Handler()
     {
+        if(OnDismissScreen_Handler != null)
+        {
+            OnDismissScreen_Handler();
+        }
     }
     
     private void FlurryAdAgent_OnLeaveApplication_Handler()
     {
+        if(OnLeaveApplication_Handler != null)
+        {
+            OnLeaveApplication_Handler();
+        }
     }
     
     private void FlurryAdAgent_OnReceiveAdInterstitial_Handler()
     {
+        if(OnReceiveAdInterstitial_Handler != null)
+        {
+            OnReceiveAdInterstitial_Handler();
+        }
     }
     
     private void FlurryAdAgent_OnFailedToReceiveAdInterstitial_Handler(string err)
     {
+        if(OnFailedToReceiveAdInterstitial_Handler != null)
+        {
+            OnFailedToReceiveAdInterstitial_Handler(err);
+        }
     }
     
     private void FlurryAdAgent_OnPresentScreenInterstitial_Handler()
     {
+        if(OnPresentScreenInterstitial_Handler != null)
+        {
+            OnPresentScreenInterstitial_Handler();
+        }
     }
     
     private void FlurryAdAgent_OnDismissScreenInterstitial_Handler()
     {
+        ShowBannerAdBack();
+        if(OnDismissScreenInterstitial_Handler != null)
+        {
+            OnDismissScreenInterstitial_Handler();
+        }
     }
     
     private void FlurryAdAgent_OnLeaveApplicationInterstitial_Handler()
     {
+        if(OnLeaveApplicationInterstitial_Handler != null)
+        {
+            OnLeaveApplicationInterstitial_Handler();
+        }
     }
     
     private void FlurryAdAgent_OnAdShown_Handler()
     {
+        if(OnAdShown_Handler != null)
+        {
+            OnAdShown_Handler();
+        }
     }
     
     private void FlurryAdAgent_OnAdHidden_Handler()
     {
+        if(OnAdHidden_Handler != null)
+        {
+            OnAdHidden_Handler();
+        }
     }
     
     private void FlurryAdAgent_OnAdFinished_Handler(string adSpace)
     {
+        if(OnVideoAdFinished_Handler != null)
+        {
+            OnVideoAdFinished_Handler();
+        }
     }
     
     private void LoadBannerAd(params string[] parms)

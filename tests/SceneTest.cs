@@ -6,8 +6,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test builds its own scene; afterwards the agent is gone, the agent's static singleton flag is
-/// cleared, the Android native stand-in is new and the platform is the editor again, so that no state leaks into the next test.
+/// Each test builds its own scene; afterwards the agent is gone, the agent's static singleton flag and
+/// event subscribers are cleared, the Android native stand-in is new and the platform is the editor
+/// again, so that no state leaks into the next test.
 /// </summary>
 public abstract class SceneTest : IDisposable
 {
@@ -32,6 +33,13 @@ public abstract class SceneTest : IDisposable
         }
         typeof(FlurryAdAgent).GetField("_instanceFound", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         Application.platform = RuntimePlatform.WindowsEditor;
+        foreach(FieldInfo field in typeof(FlurryAdAgent).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+        {
+            if(typeof(Delegate).IsAssignableFrom(field.FieldType))
+            {
+                field.SetValue(null, null);
+            }
+        }
         typeof(m).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 }

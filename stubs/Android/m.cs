@@ -1,8 +1,10 @@
 // Stand-in for the Android native ad class that FlurryAdAndroid reaches through Unity's Java bridge (its
 // RM_CLASS, whose static RM_INSTANCE method returns the one instance), which can't be had here. It has only
 // the methods FlurryAdAndroid calls, under the names it calls, keeps the state they set and prints one line
-// for each call. A load before init, or with ads disabled, fails and loads nothing.
+// for each call. A load before init, or with ads disabled, fails and loads nothing. It reports back to the
+// agent as a native ad layer does, by a message to the object "FlurryAdAgent".
 using System;
+using UnityEngine;
 #pragma warning disable CS8981
 
 public class m
@@ -65,6 +67,11 @@ public class m
             bannerType = adType;
             bannerLayout = layout;
             bannerShown = !hide;
+            Report("FlurryAdAgent_OnReceiveAd_Handler", null);
+        }
+        else
+        {
+            Report("FlurryAdAgent_OnFailedToReceiveAd_Handler", error);
         }
     }
     
@@ -72,12 +79,20 @@ public class m
     {
         Print("k()");
         bannerShown = bannerLoaded;
+        if(bannerLoaded)
+        {
+            Report("FlurryAdAgent_OnAdShown_Handler", null);
+        }
     }
     
     public void l()
     {
         Print("l()");
         bannerShown = false;
+        if(bannerLoaded)
+        {
+            Report("FlurryAdAgent_OnAdHidden_Handler", null);
+        }
     }
     
     public void n()
@@ -92,12 +107,26 @@ public class m
         string error = LoadError();
         Print("o(" + hide + ")" + (error == null ? "" : " failed: " + error));
         interstitialLoaded = error == null;
+        if(error == null)
+        {
+            Report("FlurryAdAgent_OnReceiveAdInterstitial_Handler", null);
+        }
+        else
+        {
+            Report("FlurryAdAgent_OnFailedToReceiveAdInterstitial_Handler", error);
+        }
     }
     
     public void p()
     {
         Print("p()" + (interstitialLoaded ? "" : " failed: nothing loaded"));
-        interstitialLoaded = false;
+        if(interstitialLoaded)
+        {
+            interstitialLoaded = false;
+            // There is no screen here for anyone to close, so the interstitial is dismissed at once.
+            Report("FlurryAdAgent_OnPresentScreenInterstitial_Handler", null);
+            Report("FlurryAdAgent_OnDismissScreenInterstitial_Handler", null);
+        }
     }
     
     public void q()
@@ -130,6 +159,23 @@ public class m
             return "not initialized";
         }
         return adEnabled ? null : "ads disabled";
+    }
+    
+    private static void Report(string handler, string value)
+    {
+        GameObject agent = GameObject.Find("FlurryAdAgent");
+        if(agent == null)
+        {
+            return;
+        }
+        if(value == null)
+        {
+            agent.SendMessage(handler);
+        }
+        else
+        {
+            agent.SendMessage(handler, value);
+        }
     }
     
     private static void Print(string call)
