@@ -135,7 +135,10 @@ public class FlurryAdIOS
 	
 	public void ShowBannerAd()
 	{
-
+		if(Application.platform == RuntimePlatform.IPhonePlayer)
+		{
+			 _em_FlurryAd_ShowBannerAd();
+		}
 	}
 	
 	public void HideBannerAd()
@@ -164,7 +167,10 @@ public class FlurryAdIOS
 	
 	public void ShowInterstitialAd()
 	{
-
+		if(Application.platform == RuntimePlatform.IPhonePlayer)
+		{
+			 _em_FlurryAd_ShowInterstitialAd();
+		}
 	}
 	
 	public void DisableAd()
