@@ -18,7 +18,7 @@ namespace UnityEngine
         
         public void Call(string methodName, params object[] args)
         {
-            _type.GetMethod(methodName).Invoke(_target, BindingFlags.DoNotWrapExceptions, null, args, null);
+            Call<object>(methodName, args);
         }
         
         // An object that the call returns comes back wrapped, as a Java object does.
