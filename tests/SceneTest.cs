@@ -24,7 +24,7 @@ public abstract class SceneTest : IDisposable
         return agent;
     }
     
-    public virtual void Dispose()
+    public void Dispose()
     {
         GameObject go;
         while((go = GameObject.Find("FlurryAdAgent")) != null)

@@ -3,7 +3,6 @@
  * what .NET loads for "__Internal". It keeps the state that the calls set and prints one line for each
  * call; a load before init, or with ads disabled, loads nothing. A C# bool crosses as a 4-byte int. */
 #include <stdio.h>
-#include <string.h>
 
 static char api_key[256];
 static char ad_space_top_banner[256];
