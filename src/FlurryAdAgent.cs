@@ -345,6 +345,7 @@ public class FlurryAdAgent : MonoBehaviour
                 // Arguments go as strings: type number, layout number, hide flag. Universal_Banner
                 // at Bottom_Centered gives ("1", "3", "false").
                 LoadBannerAd(adType.ToString(), layout.ToString(), "false");
+                _isBannerAdAlreadyLoaded = true;
             } 
         }
         
