@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 
-using GameObject = UnityEngine.GameObject;
-
 /// <summary>
 /// Singleton wrapper that forwards calls to the native side through IFlurryAdNativeHelper. Every
 /// call is a no-op off Android or while _nativeHelper is null.
